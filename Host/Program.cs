@@ -66,12 +66,15 @@ public static class Program {
 	static void Show(GameObject obj, string indent)
 	{
 		string line = indent + obj.name + (obj.activeSelf ? "" : " (inactive)");
-		if (obj.GetComponent<Text> () != null)
-			line += " \"" + obj.GetComponent<Text> ().text + "\"";
-		if (obj.GetComponent<Animation> () != null && obj.GetComponent<Animation> ().lastPlayed != null)
-			line += " " + obj.GetComponent<Animation> ().lastPlayed.name + " speed=" + obj.GetComponent<Animation> ().lastPlayed.speed.ToString (CultureInfo.InvariantCulture);
-		if (obj.GetComponent<Light> () != null)
-			line += " intensity=" + obj.GetComponent<Light> ().intensity.ToString ("0.00", CultureInfo.InvariantCulture);
+		Text text = obj.GetComponent<Text> ();
+		AnimationState clip = obj.GetComponent<Animation> ()?.lastPlayed;
+		Light light = obj.GetComponent<Light> ();
+		if (text != null)
+			line += " \"" + text.text + "\"";
+		if (clip != null)
+			line += " " + clip.name + " speed=" + clip.speed.ToString (CultureInfo.InvariantCulture);
+		if (light != null)
+			line += " intensity=" + light.intensity.ToString ("0.00", CultureInfo.InvariantCulture);
 		Console.WriteLine (line);
 		for (int i = 0; i < obj.transform.childCount; i++)
 			Show (obj.transform.GetChild (i).gameObject, indent + "  ");

@@ -280,13 +280,13 @@ namespace UnityEngine
 		static void Remove(Object obj)
 		{
 			obj.destroyed = true;
-			Component component = obj as Component;
-			if (component != null)
-				component.gameObject.components.Remove(component);
-			else if (((GameObject)obj).transform.parent != null)
-				((GameObject)obj).transform.parent.children.Remove(((GameObject)obj).transform);
+			Transform transform = (obj as GameObject)?.transform;
+			if (transform == null)
+				((Component)obj).gameObject.components.Remove((Component)obj);
+			else if (transform.parent != null)
+				transform.parent.children.Remove(transform);
 			else
-				roots.Remove((GameObject)obj);
+				roots.Remove(transform.gameObject);
 		}
 	}
 
