@@ -31,8 +31,8 @@ public class BuyWeapons : MonoBehaviour {
 			soundAS.clip = buttonSound;
 			soundAS.Play ();
 		}
+		cashText.gameObject.transform.parent.transform.gameObject.SetActive (true);
 		if (cash == 0) {
-			// Once hidden, this code never shows the option again for a nonzero price.
 			cashText.gameObject.transform.parent.transform.gameObject.SetActive (false);
 		}
 		// Plays the popup's default animation clip forwards.
@@ -47,6 +47,7 @@ public class BuyWeapons : MonoBehaviour {
 			soundAS.clip = buttonSound;
 			soundAS.Play ();
 		}
+		goldText.gameObject.transform.parent.transform.gameObject.SetActive (true);
 		if (gold == 0) {
 			goldText.gameObject.transform.parent.transform.gameObject.SetActive (false);
 		}
@@ -60,6 +61,7 @@ public class BuyWeapons : MonoBehaviour {
 			soundAS.clip = buttonSound;
 			soundAS.Play ();
 		}
+		gemsText.gameObject.transform.parent.transform.gameObject.SetActive (true);
 		if (gems == 0) {
 			gemsText.gameObject.transform.parent.transform.gameObject.SetActive (false);
 		}

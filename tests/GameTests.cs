@@ -143,6 +143,8 @@ public class GameTests {
 		Assert.Equal ("0", GameObject.Find ("SniperSelection").GetComponent<BuyWeapons> ().goldText.text);
 		Assert.Null (GameObject.Find ("SniperGoldOption"));
 		Assert.Equal (1800, Constants.buyCashAmount);
+		Run ("click M14EBR Buy");
+		Assert.NotNull (GameObject.Find ("SniperGoldOption"));
 	}
 
 	[Fact]
