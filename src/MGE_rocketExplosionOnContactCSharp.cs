@@ -17,7 +17,7 @@ public class MGE_rocketExplosionOnContactCSharp : MonoBehaviour {
 	void OnCollisionEnter(Collision collision )
 	{
 		GetComponent<AudioSource>().Play ();
-		GameObject ClonedExplosion_Prefab = Instantiate (Explosion_Prefab, transform.position, transform.rotation) as GameObject;
+		GameObject ClonedExplosion_Prefab = Instantiate (Explosion_Prefab, transform.position, transform.rotation);
 
 		ClonedExplosion_Prefab.transform.parent = null;
 

@@ -20,13 +20,13 @@ namespace UnityEngine
 			Application.destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject copy = ((GameObject)original).Copy();
+			GameObject copy = ((GameObject)(Object)original).Copy();
 			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			return copy;
+			return (T)(Object)copy;
 		}
 
 		public static T FindObjectOfType<T>()
