@@ -6,7 +6,7 @@ public class ShowObjectives : MonoBehaviour {
     public GameObject playerControls;
     public Text objectiveText;
     private int i;
-    private string test1;
+    private string letter;
 
 	public AudioClip LetterSound;
 	public GameObject tempCam;
@@ -133,11 +133,11 @@ IEnumerator waitForNext()
 		// Each letter waits 0.13 s. A 20-letter goal takes 2.6 s to type, plus 2 s below before
 		// play starts.
 		yield return new WaitForSeconds(0.13f);
-		test1 = string.Empty + Constants.objectiveText[i];
+		letter = string.Empty + Constants.objectiveText[i];
 		
 		
 		i++;
-		objectiveText.text = objectiveText.text + test1;
+		objectiveText.text = objectiveText.text + letter;
 
 		// Sound plays only when the saved value is exactly 1. A missing key reads as 0, so it
 		// stays silent.
